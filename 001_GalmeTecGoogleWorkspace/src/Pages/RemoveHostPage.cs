@@ -1,0 +1,25 @@
+using Microsoft.Playwright;
+
+namespace GalmeTec.GoogleWorkspace.Pages;
+
+public class RemoveHostPage(IPage page, GoogleWorkspaceConfiguration configuration)
+{
+    /// <summary>
+    /// Matches the first row with "GalmeTec" anywhere in its text and deletes it with no
+    /// confirmation step.
+    /// </summary>
+    public async Task RemoveHost()
+    {
+        await page.GotoAsync(configuration.CreateHostUrl);
+
+        var existingRule = await page.QuerySelectorAsync("tr:has-text('GalmeTec')");
+        if (existingRule != null)
+        {
+            var deleteLink = await existingRule.QuerySelectorAsync("a:has-text('Delete')");
+            if (deleteLink != null)
+            {
+                await deleteLink.ClickAsync();
+            }
+        }
+    }
+}

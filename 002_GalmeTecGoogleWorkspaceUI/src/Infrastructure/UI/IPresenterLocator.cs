@@ -1,0 +1,8 @@
+namespace GalmeTec.GoogleWorkspace.UI.Infrastructure.UI {
+    /// <summary>
+    /// Builds presenters by type.
+    /// </summary>
+    public interface IPresenterLocator {
+        T Create<T>();
+    }
+}
