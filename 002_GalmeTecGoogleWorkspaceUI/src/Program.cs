@@ -108,6 +108,10 @@ internal static class Program
             // through it, the presenters.
             var mainPresenter = presenterLocator.Create<MainWindowPresenter>();
 
+            // Creating the main window installed Windows Forms' synchronization context, which
+            // task events are posted through.
+            Infrastructure.Multithreading.UI.InitializeOnUIThread();
+
             mainPresenter.Show();
 
             // The loop runs without a main form, so it does not end when a window closes, only

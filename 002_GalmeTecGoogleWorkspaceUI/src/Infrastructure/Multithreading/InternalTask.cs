@@ -1,5 +1,3 @@
-using GalmeTec.GoogleWorkspace.UI.Extensions;
-
 namespace GalmeTec.GoogleWorkspace.UI.Infrastructure.Multithreading
 {
     using System;

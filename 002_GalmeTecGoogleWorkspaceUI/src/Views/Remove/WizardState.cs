@@ -39,9 +39,9 @@ internal class WizardState
                 Current = WizardStep.InProgress;
                 return Current;
             case WizardStep.InProgress:
-                // Any status other than FinishedSuccessfully, including cancellation, leads to the
+                // Any status other than Success, including cancellation, leads to the
                 // failure step.
-                Current = FinishedStatus == OperationStatus.FinishedSuccessfully
+                Current = FinishedStatus == OperationStatus.Success
                     ? WizardStep.FinishedSuccess
                     : WizardStep.FinishedFailure;
                 return Current;
