@@ -324,5 +324,5 @@ class Handler(BaseHTTPRequestHandler):
 
 if __name__ == '__main__':
     server = ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler)
-    print(f'Admin console stand-in on http://127.0.0.1:{sys.argv[1]}/')
+    print(f'Admin console stand-in on http://127.0.0.1:{sys.argv[1]}/', flush=True)
     server.serve_forever()
