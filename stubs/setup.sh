@@ -16,5 +16,8 @@ fi
 gcc -shared -fPIC -O2 -o /usr/local/lib/libkernel32.so stubs/kernel32.c
 ldconfig
 
+# The links open in Debian's Chromium, which starts as root (as here) only without its sandbox.
+echo '[ "$(id -u)" != 0 ] || export CHROMIUM_FLAGS="$CHROMIUM_FLAGS --no-sandbox"' > /etc/chromium.d/root-no-sandbox
+
 dotnet build -nologo -v q GalmeTecGoogleWorkspace.sln > /tmp/galmetec-build.log || { cat /tmp/galmetec-build.log; exit 1; }
 bash stubs/browsers.sh 002_GalmeTecGoogleWorkspaceUI/bin/Debug/net48/.playwright/package/browsers.json

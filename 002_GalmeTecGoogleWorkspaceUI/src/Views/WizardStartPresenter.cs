@@ -1,4 +1,5 @@
 using GalmeTec.GoogleWorkspace.UI.Configuration;
+using GalmeTec.GoogleWorkspace.UI.Infrastructure;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.Messaging;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.Multithreading;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.UI;
@@ -88,13 +89,6 @@ public class WizardStartPresenter : BasePresenter<IWizardStart>
 
     public void OpenKBLink()
     {
-        // UseShellExecute is needed so that a URL opens in the default browser rather than being
-        // started as an executable.
-        var psi = new ProcessStartInfo(_config.KBHowToConfigureGoogleWorkspaceUrl)
-        {
-            UseShellExecute = true
-        };
-
-        Process.Start(psi);
+        Browser.Open(_config.KBHowToConfigureGoogleWorkspaceUrl);
     }
 }

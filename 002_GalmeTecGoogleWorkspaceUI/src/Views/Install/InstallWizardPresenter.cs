@@ -1,4 +1,5 @@
 using GalmeTec.GoogleWorkspace.UI.Configuration;
+using GalmeTec.GoogleWorkspace.UI.Infrastructure;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.Messaging;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.Multithreading;
 using GalmeTec.GoogleWorkspace.UI.Infrastructure.UI;
@@ -167,8 +168,7 @@ namespace GalmeTec.GoogleWorkspace.UI.Views.Install
         }
         public void OpenEFPortalLink()
         {
-            // UseShellExecute is required on .NET 8 to open a URL in the default browser.
-            Process.Start(new ProcessStartInfo(_config.PortalUrl) { UseShellExecute = true });
+            Browser.Open(_config.PortalUrl);
         }
         public void ReportError()
         {
