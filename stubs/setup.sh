@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
-packages=(mono-complete xvfb xauth chromium libgdiplus fonts-comfortaa gcc python3)
+packages=(mono-complete xvfb xauth chromium xdg-utils libgdiplus fonts-comfortaa gcc python3)
 missing=$(for package in "${packages[@]}"; do dpkg -s "$package" > /dev/null 2>&1 || echo "$package"; done)
 if [ -n "$missing" ]; then
     apt-get update -qq

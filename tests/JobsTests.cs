@@ -56,7 +56,6 @@ public sealed class JobsTests : IDisposable
         Assert.DoesNotContain(EFNames.RouteToGalmeTec, _console.Page("/compliance"));
         Assert.DoesNotContain(EFNames.RouteFromGalmeTec, _console.Page("/relay"));
 
-        _bus.Unsubscribe(view.Presenter);
         var again = new RemoveView();
         new RemoveWizardPresenter(again, _bus, _scheduler, _console.GoogleWorkspace).Load();
         _bus.Publish<GoNext>();
@@ -112,9 +111,7 @@ public sealed class JobsTests : IDisposable
         await presenter.Load();
         _bus.Publish<GoNext>();
         _bus.Publish<GoNext>();
-        var step = await Within(view.Finished);
-        _bus.Unsubscribe(presenter);
-        return step;
+        return await Within(view.Finished);
     }
 
     private static async Task<T> Within<T>(Task<T> task)
@@ -160,10 +157,11 @@ public sealed class JobsTests : IDisposable
     {
         private readonly TaskCompletionSource<RemoveStep> _finished = new TaskCompletionSource<RemoveStep>();
 
-        public RemoveWizardPresenter Presenter { get; private set; }
+        private RemoveWizardPresenter _presenter;
+
         public Task<RemoveStep> Finished => _finished.Task;
 
-        public void SetPresenter(RemoveWizardPresenter presenter) => Presenter = presenter;
+        public void SetPresenter(RemoveWizardPresenter presenter) => _presenter = presenter;
 
         public void GoToStep(RemoveStep step)
         {
