@@ -101,6 +101,11 @@ public sealed class JobsTests : IDisposable
         task.Cancel();
         Assert.Equal(OperationStatus.Cancelled, (await Outcome(task)).Status);
         Assert.DoesNotContain("GalmeTec", _console.Page("/hosts"));
+
+        var honouring = new TokenTask();
+        honouring.Cancel();
+        await honouring.Run();
+        Assert.Equal(OperationStatus.Cancelled, honouring.Outcome);
     }
 
     private async Task<InstallStep> Install()
@@ -126,6 +131,21 @@ public sealed class JobsTests : IDisposable
         task.Status.Completed += (_, e) => result = (OperationResultEventArgs) e;
         await task.Run();
         return result;
+    }
+
+    private class TokenTask : InternalTask
+    {
+        public OperationStatus? Outcome { get; private set; }
+
+        protected override Task RunInternal(CancellationToken cancel)
+        {
+            cancel.ThrowIfCancellationRequested();
+            return Task.CompletedTask;
+        }
+
+        protected override void OnCanceled() => Outcome = OperationStatus.Cancelled;
+        protected override void OnSuccess() => Outcome = OperationStatus.Success;
+        protected override void OnError(Exception ex) => Outcome = OperationStatus.Failure;
     }
 
     private class InstallView : IInstallWizard

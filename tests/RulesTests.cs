@@ -63,11 +63,13 @@ public class RulesTests
         var subscriber = new Subscriber(received);
         bus.Subscribe<GoNext>(subscriber.Receive);
         bus.Subscribe<MessageBase>(subscriber.Receive);
+        bus.Subscribe<GoPrevious>(ReceiveStatic);
 
         bus.Publish<GoNext>();
         bus.Publish<GoPrevious>();
         Assert.Single(received);
         Assert.IsType<GoNext>(received[0]);
+        Assert.Equal(1, _staticReceived);
 
         bus.Unsubscribe(subscriber);
         bus.Publish<GoNext>();
@@ -80,6 +82,10 @@ public class RulesTests
         Assert.Equal("1\n2\n3\n...", MessagePanelPresenter.Format(new List<string> { "1", "2", "3", "4", "5" }));
         Assert.Equal("1\n2\n3", MessagePanelPresenter.Format(new List<string> { "1", "2", "3" }));
     }
+
+    private static int _staticReceived;
+
+    private static void ReceiveStatic(GoPrevious message) => _staticReceived++;
 
     private class Subscriber(List<MessageBase> received)
     {

@@ -23,8 +23,8 @@ namespace GalmeTec.GoogleWorkspace.UI.Infrastructure.Messaging
         public void Invoke(MessageBase message)
         {
             // Once the target is collected the handler is silently skipped; the entry itself is
-            // never removed here.
-            if (Subscriber.IsAlive)
+            // never removed here. A static handler has no target to collect.
+            if (_method.IsStatic || Subscriber.IsAlive)
             {
                 GetDelegate().DynamicInvoke(message);
             }

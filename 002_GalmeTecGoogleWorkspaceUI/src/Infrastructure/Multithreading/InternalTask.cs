@@ -30,6 +30,10 @@ namespace GalmeTec.GoogleWorkspace.UI.Infrastructure.Multithreading
                 else
                     OnSuccess();
             }
+            catch (OperationCanceledException) when (_tokenSource.IsCancellationRequested)
+            {
+                OnCanceled();
+            }
             catch (Exception e)
             {
                 OnError(e);
