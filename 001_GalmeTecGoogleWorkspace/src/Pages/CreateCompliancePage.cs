@@ -12,12 +12,12 @@ public class CreateCompliancePage(IPage page, GoogleWorkspaceConfiguration confi
     {
         await page.GotoAsync(configuration.CreateComplianceUrl);
 
-        var configureButton = page.GetByLabel("Content compliance", new()
+        var complianceSetting = page.GetByLabel("Content compliance", new()
         {
             Exact = true
         });
         
-        var configureLocator = configureButton.GetByRole(AriaRole.Button, new()
+        var configureLocator = complianceSetting.GetByRole(AriaRole.Button, new()
         {
             Name = "Configure"
         });

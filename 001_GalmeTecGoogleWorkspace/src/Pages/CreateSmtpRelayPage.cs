@@ -12,12 +12,12 @@ public class CreateSmtpRelayPage(IPage page, GoogleWorkspaceConfiguration config
     {
         await page.GotoAsync(configuration.DefineSmtpRelayUrl);
         
-        var configureButton = page.GetByLabel("SMTP relay service", new()
+        var smtpRelaySetting = page.GetByLabel("SMTP relay service", new()
         {
             Exact = true
         });
         
-        var configureLocator = configureButton.GetByRole(AriaRole.Button, new()
+        var configureLocator = smtpRelaySetting.GetByRole(AriaRole.Button, new()
         {
             Name = "Configure"
         });

@@ -12,10 +12,10 @@ public class RemoveHostPage(IPage page, GoogleWorkspaceConfiguration configurati
     {
         await page.GotoAsync(configuration.CreateHostUrl);
 
-        var existingRule = await page.QuerySelectorAsync("tr:has-text('GalmeTec')");
-        if (existingRule != null)
+        var existingHost = await page.QuerySelectorAsync("tr:has-text('GalmeTec')");
+        if (existingHost != null)
         {
-            var deleteLink = await existingRule.QuerySelectorAsync("a:has-text('Delete')");
+            var deleteLink = await existingHost.QuerySelectorAsync("a:has-text('Delete')");
             if (deleteLink != null)
             {
                 await deleteLink.ClickAsync();
