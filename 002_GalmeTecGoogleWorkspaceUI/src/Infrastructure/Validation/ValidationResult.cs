@@ -17,17 +17,16 @@ namespace GalmeTec.GoogleWorkspace.UI.Infrastructure.Validation
         public bool IsValid => _errorsByProps.Count == 0;
 
         /// <summary>
-        /// Returns true when the property has no error yet, so callers use it as the "may add"
-        /// check despite the name.
+        /// Returns true when the property has no error yet, so a message may still be added for it.
         /// </summary>
-        private bool HasErrors(string propertyName)
+        private bool HasNoError(string propertyName)
         {
             return !_errorsByProps.ContainsKey(propertyName);
         }
 
         public void AddError(string propertyName, string message)
         {
-            if (HasErrors(propertyName))
+            if (HasNoError(propertyName))
             {
                 _errorsByProps.Add(propertyName, message);                
             }
