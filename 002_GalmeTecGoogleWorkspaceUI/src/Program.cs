@@ -56,10 +56,10 @@ internal static class Program
                 {
                     // A missing "GoogleWorkspace" section still yields a default-constructed
                     // instance, so the singleton is never null.
-                    var googleWorkspaceConfiguration = context.Configuration.CreateConfig<GoogleWorkspaceConfiguration>(("GoogleWorkspace"));
+                    var googleWorkspaceConfiguration = context.Configuration.CreateConfig<GoogleWorkspaceConfiguration>(GoogleWorkspaceConfiguration.ConfigKey);
                     services.AddSingleton(googleWorkspaceConfiguration);
 
-                    var galmeTecConfiguration = context.Configuration.CreateConfig<GalmeTecConfiguration>("GalmeTecConfiguration");
+                    var galmeTecConfiguration = context.Configuration.CreateConfig<GalmeTecConfiguration>(GalmeTecConfiguration.ConfigKey);
                     services.AddSingleton(galmeTecConfiguration);
 
                     services.AddSingleton<GalmeTecRegionsDownloader>();
