@@ -123,7 +123,7 @@ public class RemoveWizardPresenter : BasePresenter<IRemoveWizard>
     private void NavigationPrevious(GoPrevious message)
     {
         // Previous on the first step leaves the wizard.
-        if (State.Current == 0)
+        if (State.Current == WizardStep.SummaryBeforeStart)
         {
             GoStartWizard();
             return;

@@ -47,20 +47,18 @@ internal class WizardState
                 return Current;
         }
         // Reached only for steps not handled above; this moves to the next enum value.
-        var step = Current + 1;
-        Current = step;
-        return step;
+        Current++;
+        return Current;
     }
 
     public WizardStep Previous()
     {
-        // The lowest enum value is the first step, so going back stops there.
-        if (Current == 0)
+        // Going back stops at the first step.
+        if (Current == WizardStep.SummaryBeforeStart)
             return Current;
 
-        var step = Current - 1;
-        Current = step;
-        return step;
+        Current--;
+        return Current;
     }
 
     private ValidationResult Validate()
