@@ -6,7 +6,7 @@ namespace GalmeTec.GoogleWorkspace.UI.Views.Shell {
         void Show();
         void SetPresenter(MainWindowPresenter presenter);
         void LoadInMainRegion(Infrastructure.UI.BasePresenter presenter);
-        void LoadOnTop(Infrastructure.UI.BasePresenter navigation);
-        void LoadOnBottom(Infrastructure.UI.BasePresenter navigation);
+        void LoadOnTop(Infrastructure.UI.BasePresenter presenter);
+        void LoadOnBottom(Infrastructure.UI.BasePresenter presenter);
     }
 }

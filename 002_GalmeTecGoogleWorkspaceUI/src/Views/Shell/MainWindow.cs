@@ -30,14 +30,14 @@ public class MainWindow : Form, IMainWindow
     /// A later panel docks above an earlier one, so the header loaded second stands over the
     /// message panel.
     /// </summary>
-    public void LoadOnTop(BasePresenter navigation)
+    public void LoadOnTop(BasePresenter presenter)
     {
-        Place(navigation, DockStyle.Top, this);
+        Place(presenter, DockStyle.Top, this);
     }
 
-    public void LoadOnBottom(BasePresenter navigation)
+    public void LoadOnBottom(BasePresenter presenter)
     {
-        Place(navigation, DockStyle.Bottom, this);
+        Place(presenter, DockStyle.Bottom, this);
     }
 
     private void Place(BasePresenter presenter, DockStyle style, Control parent)
