@@ -2,7 +2,7 @@
 service, for runs and tests on this machine.
 
 It serves the sign-in, hosts, compliance and SMTP relay pages that the
-Playwright page objects in 001_GalmeTecGoogleWorkspace drive, keeps what their
+Playwright page objects in GalmeTecGoogleWorkspace drive, keeps what their
 forms save in memory for the server's lifetime and lists it, and serves
 stubs/regions.json at /regions.json.
 

@@ -20,4 +20,4 @@ ldconfig
 echo '[ "$(id -u)" != 0 ] || export CHROMIUM_FLAGS="$CHROMIUM_FLAGS --no-sandbox"' > /etc/chromium.d/root-no-sandbox
 
 dotnet build -nologo -v q GalmeTecGoogleWorkspace.sln > /tmp/galmetec-build.log || { cat /tmp/galmetec-build.log; exit 1; }
-bash stubs/browsers.sh 002_GalmeTecGoogleWorkspaceUI/bin/Debug/net48/.playwright/package/browsers.json
+bash stubs/browsers.sh GalmeTecGoogleWorkspaceUI/bin/Debug/net48/.playwright/package/browsers.json

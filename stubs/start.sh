@@ -18,7 +18,7 @@ export GoogleWorkspace__AutoLogin=true GoogleWorkspace__Login=admin@example.com 
 export GalmeTecConfiguration__RegionsUrl=$url/regions.json
 
 # appsettings.json is read from the current folder.
-cd "$root/002_GalmeTecGoogleWorkspaceUI/bin/Debug/net48"
+cd "$root/GalmeTecGoogleWorkspaceUI/bin/Debug/net48"
 if [ -n "${DISPLAY:-}" ]; then
     mono GalmeTecGoogleWorkspaceUI.exe "$@"
 else
